@@ -1,0 +1,96 @@
+using torneTec.SessionManager;
+using torneTec.SessionManager.Interfaces.Support;
+using torneTec.SupportManager.Properties;
+using System;
+using System.Management;
+using System.Text;
+
+namespace torneTec.SupportManager.InformationProvider.System
+{
+    /// <summary>
+    /// Queries BIOS data through WMI on the first read of DisplayRepresentation and keeps the text
+    /// afterwards.
+    /// </summary>
+    internal class Bios : SystemBaseSupportInformation, ICollectSupportInformation
+    {
+        private string displayRepresentation;
+
+        public Bios()
+            : base()
+        { }
+
+        public override string DisplayName
+        {
+            get { return Resources.BiosCaption; }
+        }
+
+        public override string Documentation
+        {
+            get { return Resources.BiosDoc; }
+        }
+
+        public override string DisplayRepresentation
+        {
+            get
+            {
+                CollectNow();
+
+                return displayRepresentation;
+            }
+        }
+
+        #region ICollectSupportInformation
+        /// <summary>
+        /// True only once a non-empty text was built, so a failed or empty query runs again on the
+        /// next read.
+        /// </summary>
+        public bool IsCollected 
+        { 
+            get 
+            { 
+                return !string.IsNullOrEmpty(displayRepresentation); 
+            } 
+        }
+
+        public void CollectNow()
+        {
+            try
+            {
+                if (!IsCollected)
+                {
+                    using (ManagementObjectSearcher windowsSystemBiosData = new ManagementObjectSearcher("Select * from Win32_BIOS"))
+                    {
+                        StringBuilder resultTemplate = new StringBuilder();
+
+                        // Each returned instance adds its own block of four lines.
+                        foreach (ManagementObject biosData in windowsSystemBiosData.Get())
+                        {
+                            // A failure on one instance is logged and skipped. Lines already
+                            // appended for other instances are kept.
+                            try
+                            {
+                                // A missing property leaves only the label, e.g. "Version: ".
+                                resultTemplate.AppendLine("Caption: " + biosData.GetPropertyValue("Caption")?.ToString());
+                                resultTemplate.AppendLine("Manufacturer: " + biosData.GetPropertyValue("Manufacturer")?.ToString());
+                                resultTemplate.AppendLine("Serial Number: " + biosData.GetPropertyValue("SerialNumber")?.ToString());
+                                resultTemplate.AppendLine("Version: " + biosData.GetPropertyValue("Version")?.ToString());
+                            }
+                            catch (Exception ex)
+                            {
+                                SessionManagerLogging.WriteExceptionLogEntry(GetType(), true, ex, nameof(CollectNow));
+                            }
+                        }
+                        displayRepresentation = resultTemplate.ToString();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                // Query failures are logged and swallowed. The text stays null, and the getter
+                // returns null.
+                SessionManagerLogging.WriteExceptionLogEntry(GetType(), true, ex, nameof(CollectNow));
+            }
+        }
+        #endregion
+    }
+}

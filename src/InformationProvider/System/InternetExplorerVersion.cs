@@ -1,0 +1,51 @@
+using torneTec.SupportManager.Properties;
+using torneTec.SessionManager;
+using Microsoft.Win32;
+using System;
+
+namespace torneTec.SupportManager.InformationProvider.System
+{
+    /// <summary>
+    /// Reads the Internet Explorer version from the registry once, in the constructor.
+    /// </summary>
+    internal class InternetExplorerVersion : SystemBaseSupportInformation
+    {
+        private string internetExplorerVersion = string.Empty;
+
+        public InternetExplorerVersion()
+            : base()
+        {
+            GetIEVersion();
+        }
+
+        private void GetIEVersion()
+        {
+            string keyPath = @"SOFTWARE\Microsoft\Internet Explorer";
+
+            // If the key is absent, the version stays an empty string.
+            using (RegistryKey RegKey = Registry.LocalMachine.OpenSubKey(keyPath))
+            {
+                if (RegKey != null)
+                {
+                    internetExplorerVersion = RegKey.GetValue("Version").ToString();
+                }
+            }
+        }
+
+        public override string DisplayName
+        {
+            get { return Resources.InternetExplorerVersionCaption; }
+        }
+
+        public override string Documentation
+        {
+            get { return Resources.InternetExplorerVersionDoc; }
+        }
+
+        public override string DisplayRepresentation
+        {
+            // Returns the value read at construction, without reading the registry again.
+            get { return internetExplorerVersion; }
+        }
+    }
+}
