@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using torneTec.SessionManagerInterfaces;
+using torneTec.SessionManager.Interfaces;
 using torneTec.SupportManager.Interfaces;
 using torneTec.SupportManager.Properties;
-using torneTec.SessionManagerInterfaces.Support;
+using torneTec.SessionManager.Interfaces.Support;
 
 namespace torneTec.SupportManager
 {

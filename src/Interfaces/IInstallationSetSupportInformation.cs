@@ -1,4 +1,4 @@
-using torneTec.SessionManagerInterfaces;
+using torneTec.SessionManager.Interfaces;
 
 namespace torneTec.SupportManager.Interfaces
 {

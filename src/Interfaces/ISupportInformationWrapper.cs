@@ -1,4 +1,4 @@
-using torneTec.SessionManagerInterfaces.Support;
+using torneTec.SessionManager.Interfaces.Support;
 
 namespace torneTec.SupportManager.Interfaces
 {

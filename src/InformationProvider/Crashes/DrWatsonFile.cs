@@ -1,4 +1,4 @@
-using torneTec.SessionManagerInterfaces.Support;
+using torneTec.SessionManager.Interfaces.Support;
 using torneTec.SupportManager.Properties;
 using Microsoft.Win32;
 using System;

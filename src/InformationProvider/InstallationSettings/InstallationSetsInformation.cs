@@ -1,11 +1,11 @@
 namespace torneTec.SupportManager.InformationProvider.InstallationSettings
 {
-    using System;
-    using System.Collections.Generic;
-    using System.IO;
-    using System.Linq;
-    using System.Text;
-    using System.Xml.Linq;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.IO;
+    using global::System.Linq;
+    using global::System.Text;
+    using global::System.Xml.Linq;
 
     using torneTec.SessionManager;
     using torneTec.SessionManager.Interfaces;
@@ -286,7 +286,7 @@ namespace torneTec.SupportManager.InformationProvider.InstallationSettings
         /// <param name="elementName">Name of element to be returned ("ProductExtensions" or "InstallationSetExtensions").</param>
         /// <param name="extensions">Enumeration of IExtension instances.</param>
         /// <returns>"ProductExtensions" or "InstallationSetExtensions" element.</returns>
-        private static XElement GetExtensionsElement(string elementName, System.Collections.IEnumerable extensions)
+        private static XElement GetExtensionsElement(string elementName, global::System.Collections.IEnumerable extensions)
         {
             var extensionsElement = new XElement(elementName);
             // Each item is cast to IExtension, so a non-extension element throws

@@ -1,9 +1,9 @@
 namespace torneTec.SupportManager.InformationProvider.InstallationSettings
 {
-    using System;
-    using System.Collections.Generic;
-    using System.IO;
-    using System.Linq;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.IO;
+    using global::System.Linq;
 
     /// <summary>
     /// Gathers files with recent timestamp.

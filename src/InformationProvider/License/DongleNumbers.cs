@@ -8,7 +8,7 @@ namespace torneTec.SupportManager.InformationProvider.License
     /// <summary> Numbers of the connected dongles. </summary>
     internal class DongleNumbers : BaseSupportInformation
     {
-        private torneTec.SessionManagerInterfaces.ISessionManager sessionManager;
+        private torneTec.SessionManager.Interfaces.ISessionManager sessionManager;
 
         internal DongleNumbers(SupportManager supportManager)
         {
@@ -16,11 +16,11 @@ namespace torneTec.SupportManager.InformationProvider.License
             this.sessionManager = supportManager.SessionManager;
         }
 
-        public override SessionManagerInterfaces.Support.SupportCategory Category
+        public override SessionManager.Interfaces.Support.SupportCategory Category
         {
             get
             {
-                return SessionManagerInterfaces.Support.SupportCategory.License;
+                return SessionManager.Interfaces.Support.SupportCategory.License;
             }
         }
 

@@ -27,8 +27,8 @@ namespace torneTec.SupportManager.InformationProvider.Python {
             string rootFolder = subKey.GetValue(String.Empty) as String;
             if (rootFolder != null) {
               Process pythonProcess = new Process();
-              pythonProcess.StartInfo = new ProcessStartInfo(System.IO.Path.Combine(rootFolder, "pythonw.exe"));
-              pythonProcess.StartInfo.Arguments = "\"" + System.IO.Path.Combine(rootFolder, "Lib", "site-packages", "sitecheck.py") + "\"";
+              pythonProcess.StartInfo = new ProcessStartInfo(global::System.IO.Path.Combine(rootFolder, "pythonw.exe"));
+              pythonProcess.StartInfo.Arguments = "\"" + global::System.IO.Path.Combine(rootFolder, "Lib", "site-packages", "sitecheck.py") + "\"";
               pythonProcess.StartInfo.UseShellExecute = false;
               pythonProcess.StartInfo.RedirectStandardOutput = true;
               pythonProcess.StartInfo.RedirectStandardError = true;

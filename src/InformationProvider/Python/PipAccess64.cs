@@ -26,7 +26,7 @@ namespace torneTec.SupportManager.InformationProvider.Python {
             String rootFolder = subKey.GetValue(String.Empty) as String;
             if (rootFolder != null) {
               Process pythonProcess = new Process();
-              pythonProcess.StartInfo = new ProcessStartInfo(System.IO.Path.Combine(rootFolder, "python.exe"));
+              pythonProcess.StartInfo = new ProcessStartInfo(global::System.IO.Path.Combine(rootFolder, "python.exe"));
               pythonProcess.StartInfo.Arguments = "-m pip list";
               pythonProcess.StartInfo.UseShellExecute = false;
               pythonProcess.StartInfo.RedirectStandardOutput = true;
