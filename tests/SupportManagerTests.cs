@@ -25,8 +25,8 @@ namespace torneTec.SupportManager.Tests
         {
             using (var folder = new TestFolder())
             {
-                var licenseFile = folder.File(@"licenses\a.lic", "licence");
-                folder.File(@"licenses\license.dat", "SERVER host1 id1 27000\n");
+                var licenseFile = folder.File("licenses/a.lic", "licence");
+                folder.File("licenses/license.dat", "SERVER host1 id1 27000\n");
                 var note = folder.File("note.txt", "note");
                 var supportManager = folder.Initialize(
                     "<InstallationSet GUID='G1' DisplayName='Set one'><LicenseFilePath>" + licenseFile + "</LicenseFilePath></InstallationSet>" +
