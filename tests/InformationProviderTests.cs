@@ -70,7 +70,7 @@ namespace torneTec.SupportManager.Tests
         }
 
         [Fact]
-        public void PythonModuleVersionsRunPipOfTheRegisteredInstallation()
+        public void PythonItemsUseTheRegisteredInstallation()
         {
             using (var folder = new TestFolder())
             using (var key = new TestRegistryKey(RegistryHive.LocalMachine, @"SOFTWARE\Python\PythonCore\3.6\InstallPath"))
@@ -83,6 +83,11 @@ namespace torneTec.SupportManager.Tests
                 Assert.Equal("numpy 1.19.5 (-m pip list)" + Environment.NewLine, versions.DisplayRepresentation);
                 Assert.True(versions.IsCollected);
                 Assert.Equal(string.Empty, new Python39ModuleVersions64().DisplayRepresentation);
+
+                var module = folder.File("Lib/site.py");
+                var extension = folder.File("DLLs/_ctypes.pyd");
+                folder.File("Lib/site.pyc");
+                Assert.Equal(new[] { extension, module }, new PyFilesInformation().DisplayRepresentation.Split(new[] { Environment.NewLine }, StringSplitOptions.None).OrderBy(f => f));
             }
         }
 

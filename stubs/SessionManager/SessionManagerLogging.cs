@@ -55,7 +55,8 @@ namespace torneTec.SessionManager
 
         private static void Write(string level, Type type, string method, string message, Exception exception)
         {
-            var line = string.Join("\t", DateTime.Now.ToString("O"), level, type, method, message, exception) + Environment.NewLine;
+            var text = string.Join("\t", DateTime.Now.ToString("O"), level, type, method, message, exception);
+            var line = text.Replace(Environment.NewLine, " | ") + Environment.NewLine;
             lock (sync)
             {
                 File.AppendAllText(LogFilePath, line);
