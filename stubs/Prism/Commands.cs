@@ -6,49 +6,31 @@ using System.Windows.Input;
 namespace Prism.Commands
 {
     /// <summary>
-    /// A command that calls the given delegates.
+    /// A command that calls the given action; it can always execute.
     /// </summary>
     public class DelegateCommand : ICommand
     {
         private readonly Action execute;
-        private readonly Func<bool> canExecute;
 
         public DelegateCommand(Action execute)
-            : this(execute, () => true)
-        {
-        }
-
-        public DelegateCommand(Action execute, Func<bool> canExecute)
         {
             this.execute = execute;
-            this.canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        public event EventHandler CanExecuteChanged
+        {
+            add { }
+            remove { }
+        }
 
-        public void Execute()
+        public void Execute(object parameter)
         {
             this.execute();
         }
 
-        public bool CanExecute()
+        public bool CanExecute(object parameter)
         {
-            return this.canExecute();
-        }
-
-        public void RaiseCanExecuteChanged()
-        {
-            this.CanExecuteChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        void ICommand.Execute(object parameter)
-        {
-            this.Execute();
-        }
-
-        bool ICommand.CanExecute(object parameter)
-        {
-            return this.CanExecute();
+            return true;
         }
     }
 }
