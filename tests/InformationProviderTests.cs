@@ -73,16 +73,25 @@ namespace torneTec.SupportManager.Tests
         public void PythonItemsUseTheRegisteredInstallation()
         {
             using (var folder = new TestFolder())
+            using (new TestEnvironmentVariable("SystemRoot", folder.Path))
             using (var key = new TestRegistryKey(RegistryHive.LocalMachine, @"SOFTWARE\Python\PythonCore\3.6\InstallPath"))
+            using (var python27 = new TestRegistryKey(RegistryHive.LocalMachine, @"SOFTWARE\Python\PythonCore\2.7\InstallPath"))
             {
-                var python = folder.File("python.exe", "#!/bin/sh\necho \"numpy 1.19.5 ($*)\"\n");
-                System.Diagnostics.Process.Start("chmod", "+x " + python).WaitForExit();
+                // More warnings on standard error than its pipe holds, written before the list.
+                var script = "#!/bin/sh\nyes warning | head -c 70000 >&2\necho \"numpy 1.19.5 ($*)\"\n";
+                folder.Executable("python.exe", script);
                 key.Key.SetValue(string.Empty, folder.Path);
                 var versions = new Python36ModuleVersions64();
 
-                Assert.Equal("numpy 1.19.5 (-m pip list)" + Environment.NewLine, versions.DisplayRepresentation);
+                Assert.Equal("numpy 1.19.5 (-m pip list)" + Environment.NewLine, TestFolder.ReadWithin(() => versions.DisplayRepresentation));
                 Assert.True(versions.IsCollected);
                 Assert.Equal(string.Empty, new Python39ModuleVersions64().DisplayRepresentation);
+
+                // Python 2.7 from 2.7.9 on (the version of its DLL) runs sitecheck.py with pythonw.exe.
+                folder.Executable("pythonw.exe", script);
+                python27.Key.SetValue(string.Empty, folder.Path);
+                File.Copy(typeof(object).Assembly.Location, folder.File("SysWOW64/python27.dll"), true);
+                Assert.Equal("numpy 1.19.5 (" + Path.Combine(folder.Path, "Lib", "site-packages", "sitecheck.py") + ")" + Environment.NewLine, TestFolder.ReadWithin(() => new PythonModuleVersions().DisplayRepresentation));
 
                 var module = folder.File("Lib/site.py");
                 var extension = folder.File("DLLs/_ctypes.pyd");
@@ -110,6 +119,29 @@ namespace torneTec.SupportManager.Tests
                 Assert.Equal(
                     ".NET Framework 4 - Full, version 4.8.09032 (Release 528372)\n.NET Framework 3.5, service pack 1\n",
                     new DotNETFramework().DisplayRepresentation);
+
+                using (new TestRegistryKey(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\Internet Explorer"))
+                {
+                    Assert.Equal(string.Empty, new InternetExplorerVersion().DisplayRepresentation);
+                }
+            }
+
+            // Program Files is empty under Mono, so dotnet.exe is looked for under the current folder;
+            // the tool lists more than its output pipe holds.
+            using (var folder = new TestFolder())
+            {
+                folder.Executable("dotnet/dotnet.exe", "#!/bin/sh\nyes \"Microsoft.NETCore.App 8.0.0 [$1]\" | head -n 3000\n");
+                var currentDirectory = Environment.CurrentDirectory;
+                Environment.CurrentDirectory = folder.Path;
+                try
+                {
+                    Assert.Equal(string.Concat(Enumerable.Repeat("Microsoft.NETCore.App 8.0.0 [--list-runtimes]\n", 3000)), TestFolder.ReadWithin(() => new DotNetRuntimeVersions().DisplayRepresentation));
+                    Assert.Equal(string.Concat(Enumerable.Repeat("Microsoft.NETCore.App 8.0.0 [--list-sdks]\n", 3000)), TestFolder.ReadWithin(() => new DotNetSdkVersions().DisplayRepresentation));
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = currentDirectory;
+                }
             }
         }
 

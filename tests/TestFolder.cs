@@ -31,6 +31,21 @@ namespace torneTec.SupportManager.Tests
             return path;
         }
 
+        public void Executable(string relativePath, string content)
+        {
+            System.Diagnostics.Process.Start("chmod", "+x " + this.File(relativePath, content)).WaitForExit();
+        }
+
+        /// <summary>
+        /// The text read, failing where the read has not ended within 30 seconds.
+        /// </summary>
+        public static string ReadWithin(Func<string> read)
+        {
+            var task = System.Threading.Tasks.Task.Run(read);
+            Assert.True(task.Wait(TimeSpan.FromSeconds(30)), "The read did not end.");
+            return task.Result;
+        }
+
         /// <summary>
         /// A session manager read from host data with the given inner XML.
         /// </summary>

@@ -7,7 +7,7 @@ namespace System.Management
     /// <summary>
     /// One result of a query: a set of named property values.
     /// </summary>
-    public class ManagementObject
+    public class ManagementObject : IDisposable
     {
         private readonly Dictionary<string, object> properties;
 
@@ -39,6 +39,13 @@ namespace System.Management
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// Holds nothing to release.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 }

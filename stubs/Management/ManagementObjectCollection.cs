@@ -8,7 +8,7 @@ namespace System.Management
     /// <summary>
     /// The objects a query returned.
     /// </summary>
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private readonly List<ManagementObject> items;
 
@@ -26,6 +26,13 @@ namespace System.Management
         public IEnumerator GetEnumerator()
         {
             return items.GetEnumerator();
+        }
+
+        /// <summary>
+        /// Holds nothing to release.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 }

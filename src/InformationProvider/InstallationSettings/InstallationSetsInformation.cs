@@ -638,10 +638,9 @@ namespace torneTec.SupportManager.InformationProvider.InstallationSettings
                     // Application extensions.
                     //
                     IEnumerable<IAppExtension> applicationExtensions = GetApplicationExtensions(query, installationSet);
-                    // A null result from GetApplicationExtensions makes ToArray throw here, and
-                    // this property has no catch around it. Materializing the result avoids
-                    // running the filtered query twice.
-                    IAppExtension[] extensions = applicationExtensions as IAppExtension[] ?? applicationExtensions.ToArray();
+                    // A null result from GetApplicationExtensions stays null and counts as no
+                    // elements. Materializing the result avoids running the filtered query twice.
+                    IAppExtension[] extensions = applicationExtensions as IAppExtension[] ?? applicationExtensions?.ToArray();
                     if (HasElements<IAppExtension>(extensions))
                     {
                         InsertIndent(output, 4);

@@ -26,33 +26,35 @@ namespace torneTec.SupportManager.InformationProvider.Python {
             // folder.
             string rootFolder = subKey.GetValue(String.Empty) as String;
             if (rootFolder != null) {
-              Process pythonProcess = new Process();
-              pythonProcess.StartInfo = new ProcessStartInfo(global::System.IO.Path.Combine(rootFolder, "pythonw.exe"));
-              pythonProcess.StartInfo.Arguments = "\"" + global::System.IO.Path.Combine(rootFolder, "Lib", "site-packages", "sitecheck.py") + "\"";
-              pythonProcess.StartInfo.UseShellExecute = false;
-              pythonProcess.StartInfo.RedirectStandardOutput = true;
-              pythonProcess.StartInfo.RedirectStandardError = true;
-              pythonProcess.StartInfo.CreateNoWindow = true;
-              pythonProcess.Start();
+              using (Process pythonProcess = new Process()) {
+                pythonProcess.StartInfo = new ProcessStartInfo(global::System.IO.Path.Combine(rootFolder, "pythonw.exe"));
+                pythonProcess.StartInfo.Arguments = "\"" + global::System.IO.Path.Combine(rootFolder, "Lib", "site-packages", "sitecheck.py") + "\"";
+                pythonProcess.StartInfo.UseShellExecute = false;
+                pythonProcess.StartInfo.RedirectStandardOutput = true;
+                pythonProcess.StartInfo.RedirectStandardError = true;
+                pythonProcess.StartInfo.CreateNoWindow = true;
+                pythonProcess.Start();
 
-              // Standard output is read to the end before standard error. Both streams are
-              // redirected, so a child that fills the error pipe while output is still being read
-              // can block.
-              while (!pythonProcess.StandardOutput.EndOfStream)
-              {
-                builder.AppendLine(pythonProcess.StandardOutput.ReadLine());
+                // Standard error is read on its own while standard output is read to the end, so
+                // a child that fills the error pipe while output is still being read cannot
+                // block.
+                var errorReader = pythonProcess.StandardError.ReadToEndAsync();
+                while (!pythonProcess.StandardOutput.EndOfStream)
+                {
+                  builder.AppendLine(pythonProcess.StandardOutput.ReadLine());
+                }
+                result = builder.ToString();
+
+                string error = errorReader.Result;
+                if (!String.IsNullOrEmpty(error))
+                {
+                  SessionManagerLogging.WriteInfoLogEntry(typeof(PipAccess), error);
+                }
+
+                // Runs only after both streams reached their end, so the wait is normally short; the
+                // result does not depend on the exit code.
+                pythonProcess.WaitForExit(15000);
               }
-              result = builder.ToString();
-
-              string error = pythonProcess.StandardError.ReadToEnd();
-              if (!String.IsNullOrEmpty(error))
-              {
-                SessionManagerLogging.WriteInfoLogEntry(typeof(PipAccess), error);
-              }
-
-              // Runs only after both streams reached their end, so the wait is normally short; the
-              // result does not depend on the exit code.
-              pythonProcess.WaitForExit(15000);
 
             }
           }

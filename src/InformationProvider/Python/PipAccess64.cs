@@ -25,29 +25,32 @@ namespace torneTec.SupportManager.InformationProvider.Python {
             StringBuilder builder = new StringBuilder();
             String rootFolder = subKey.GetValue(String.Empty) as String;
             if (rootFolder != null) {
-              Process pythonProcess = new Process();
-              pythonProcess.StartInfo = new ProcessStartInfo(global::System.IO.Path.Combine(rootFolder, "python.exe"));
-              pythonProcess.StartInfo.Arguments = "-m pip list";
-              pythonProcess.StartInfo.UseShellExecute = false;
-              pythonProcess.StartInfo.RedirectStandardOutput = true;
-              pythonProcess.StartInfo.RedirectStandardError = true;
-              pythonProcess.StartInfo.CreateNoWindow = true;
-              pythonProcess.Start();
+              using (Process pythonProcess = new Process()) {
+                pythonProcess.StartInfo = new ProcessStartInfo(global::System.IO.Path.Combine(rootFolder, "python.exe"));
+                pythonProcess.StartInfo.Arguments = "-m pip list";
+                pythonProcess.StartInfo.UseShellExecute = false;
+                pythonProcess.StartInfo.RedirectStandardOutput = true;
+                pythonProcess.StartInfo.RedirectStandardError = true;
+                pythonProcess.StartInfo.CreateNoWindow = true;
+                pythonProcess.Start();
 
-              // Output is drained line by line first, so a large package list cannot fill the pipe
-              // and stall the child; standard error is read only afterwards.
-              while (!pythonProcess.StandardOutput.EndOfStream) {
-                builder.AppendLine(pythonProcess.StandardOutput.ReadLine());
+                // Standard error is read on its own while output is drained line by line, so
+                // neither a large package list nor many warnings can fill a pipe and stall the
+                // child.
+                var errorReader = pythonProcess.StandardError.ReadToEndAsync();
+                while (!pythonProcess.StandardOutput.EndOfStream) {
+                  builder.AppendLine(pythonProcess.StandardOutput.ReadLine());
+                }
+                result = builder.ToString();
+
+                String error = errorReader.Result;
+                if (!String.IsNullOrEmpty(error)) {
+                  SessionManagerLogging.WriteInfoLogEntry(typeof(PipAccess), error, "GetVersionInfo");
+                }
+
+                // Allows up to 60 seconds after the output ended; the exit code is not checked.
+                pythonProcess.WaitForExit(60000);
               }
-              result = builder.ToString();
-
-              String error = pythonProcess.StandardError.ReadToEnd();
-              if (!String.IsNullOrEmpty(error)) {
-                SessionManagerLogging.WriteInfoLogEntry(typeof(PipAccess), error, "GetVersionInfo");
-              }
-
-              // Allows up to 60 seconds after the output ended; the exit code is not checked.
-              pythonProcess.WaitForExit(60000);
 
             }
           }

@@ -59,25 +59,29 @@ namespace torneTec.SupportManager.InformationProvider.System
                 if (!IsCollected)
                 {
                     using (ManagementObjectSearcher windowsSystemBiosData = new ManagementObjectSearcher("Select * from Win32_BIOS"))
+                    using (ManagementObjectCollection biosObjects = windowsSystemBiosData.Get())
                     {
                         StringBuilder resultTemplate = new StringBuilder();
 
                         // Each returned instance adds its own block of four lines.
-                        foreach (ManagementObject biosData in windowsSystemBiosData.Get())
+                        foreach (ManagementObject biosData in biosObjects)
                         {
-                            // A failure on one instance is logged and skipped. Lines already
-                            // appended for other instances are kept.
-                            try
+                            using (biosData)
                             {
-                                // A missing property leaves only the label, e.g. "Version: ".
-                                resultTemplate.AppendLine("Caption: " + biosData.GetPropertyValue("Caption")?.ToString());
-                                resultTemplate.AppendLine("Manufacturer: " + biosData.GetPropertyValue("Manufacturer")?.ToString());
-                                resultTemplate.AppendLine("Serial Number: " + biosData.GetPropertyValue("SerialNumber")?.ToString());
-                                resultTemplate.AppendLine("Version: " + biosData.GetPropertyValue("Version")?.ToString());
-                            }
-                            catch (Exception ex)
-                            {
-                                SessionManagerLogging.WriteExceptionLogEntry(GetType(), true, ex, nameof(CollectNow));
+                                // A failure on one instance is logged and skipped. Lines already
+                                // appended for other instances are kept.
+                                try
+                                {
+                                    // A missing property leaves only the label, e.g. "Version: ".
+                                    resultTemplate.AppendLine("Caption: " + biosData.GetPropertyValue("Caption")?.ToString());
+                                    resultTemplate.AppendLine("Manufacturer: " + biosData.GetPropertyValue("Manufacturer")?.ToString());
+                                    resultTemplate.AppendLine("Serial Number: " + biosData.GetPropertyValue("SerialNumber")?.ToString());
+                                    resultTemplate.AppendLine("Version: " + biosData.GetPropertyValue("Version")?.ToString());
+                                }
+                                catch (Exception ex)
+                                {
+                                    SessionManagerLogging.WriteExceptionLogEntry(GetType(), true, ex, nameof(CollectNow));
+                                }
                             }
                         }
                         displayRepresentation = resultTemplate.ToString();

@@ -85,9 +85,11 @@ namespace torneTec.SupportManager.InformationProvider.System
                         // If no process was started, exitCode stays 0 and the text stays null.
                         if (!ReferenceEquals(cmdline, null))
                         {
+                            // Output is read before waiting for exit, so a long list cannot
+                            // fill the pipe and stall the tool.
+                            displayRepresentation = cmdline.StandardOutput.ReadToEnd();
                             cmdline.WaitForExit();
                             exitCode = cmdline.ExitCode;
-                            displayRepresentation = cmdline.StandardOutput.ReadToEnd();
                         }
                     }
 

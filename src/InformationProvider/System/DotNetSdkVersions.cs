@@ -86,9 +86,11 @@ namespace torneTec.SupportManager.InformationProvider.System
                         // null.
                         if (!ReferenceEquals(cmdline, null))
                         {
+                            // Output is read before waiting for exit, so a long list cannot
+                            // fill the pipe and stall the tool.
+                            displayRepresentation = cmdline.StandardOutput.ReadToEnd();
                             cmdline.WaitForExit();
                             exitCode = cmdline.ExitCode;
-                            displayRepresentation = cmdline.StandardOutput.ReadToEnd();
                         }
                     }
 

@@ -22,12 +22,12 @@ namespace torneTec.SupportManager.InformationProvider.System
         {
             string keyPath = @"SOFTWARE\Microsoft\Internet Explorer";
 
-            // If the key is absent, the version stays an empty string.
+            // If the key or its Version value is absent, the version is an empty string.
             using (RegistryKey RegKey = Registry.LocalMachine.OpenSubKey(keyPath))
             {
                 if (RegKey != null)
                 {
-                    internetExplorerVersion = RegKey.GetValue("Version").ToString();
+                    internetExplorerVersion = RegKey.GetValue("Version", string.Empty).ToString();
                 }
             }
         }

@@ -75,22 +75,26 @@ namespace torneTec.SupportManager.InformationProvider.System
                 StringBuilder result = new StringBuilder();
 
                 using (ManagementObjectSearcher objMOS = new ManagementObjectSearcher("SELECT * FROM Win32_NetworkAdapterConfiguration"))
+                using (ManagementObjectCollection adapters = objMOS.Get())
                 {
                     Template template;
-                    foreach (ManagementObject objMO in objMOS.Get())
+                    foreach (ManagementObject objMO in adapters)
                     {
-                        // Convert.ToBoolean returns false for null, so adapters without this
-                        // property are skipped.
-                        if (Convert.ToBoolean(objMO["IPEnabled"]))
+                        using (objMO)
                         {
-                            template = new Template(Resources.NetworkAdaptersTemplate);
+                            // Convert.ToBoolean returns false for null, so adapters without this
+                            // property are skipped.
+                            if (Convert.ToBoolean(objMO["IPEnabled"]))
+                            {
+                                template = new Template(Resources.NetworkAdaptersTemplate);
 
-                            template.Expand("Description", GetString(objMO["Description"]));
-                            template.Expand("IPAddress", GetStringArray(objMO["IPAddress"]));
-                            template.Expand("MACAddress", GetString(objMO["MACAddress"]));
+                                template.Expand("Description", GetString(objMO["Description"]));
+                                template.Expand("IPAddress", GetStringArray(objMO["IPAddress"]));
+                                template.Expand("MACAddress", GetString(objMO["MACAddress"]));
 
-                            // Each enabled adapter appends one filled copy of the template.
-                            result.Append(template);
+                                // Each enabled adapter appends one filled copy of the template.
+                                result.Append(template);
+                            }
                         }
                     }
                 }
