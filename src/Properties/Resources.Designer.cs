@@ -113,9 +113,9 @@ namespace torneTec.SupportManager.Properties {
             }
         }
         
-        internal static string DotNetSkdVersionsCaption {
+        internal static string DotNetSdkVersionsCaption {
             get {
-                return ResourceManager.GetString("DotNetSkdVersionsCaption", resourceCulture);
+                return ResourceManager.GetString("DotNetSdkVersionsCaption", resourceCulture);
             }
         }
         

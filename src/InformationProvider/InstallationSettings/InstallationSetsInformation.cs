@@ -173,7 +173,7 @@ namespace torneTec.SupportManager.InformationProvider.InstallationSettings
         /// <param name="licenseServer">The license server.</param>
         /// <param name="output">The output buffer.</param>
         /// <param name="indent">The indention.</param>
-        private static void AppendLicenseServerDisplayRepresentaton(Tuple<string, string, string> licenseServer, StringBuilder output, int indent)
+        private static void AppendLicenseServerDisplayRepresentation(Tuple<string, string, string> licenseServer, StringBuilder output, int indent)
         {
             // A failure for one server is logged and swallowed so the remaining servers and
             // sections are still written.
@@ -188,7 +188,7 @@ namespace torneTec.SupportManager.InformationProvider.InstallationSettings
             }
             catch (Exception ex)
             {
-                SessionManagerLogging.WriteExceptionLogEntry(true, "An error occurred at method torneTec.SupportManager.InformationProvider.InstallationSettings.InstallationSetsInformation.AppendLicenseServerDisplayRepresentaton.", ex);
+                SessionManagerLogging.WriteExceptionLogEntry(true, "An error occurred at method torneTec.SupportManager.InformationProvider.InstallationSettings.InstallationSetsInformation.AppendLicenseServerDisplayRepresentation.", ex);
             }
         }
 
@@ -615,7 +615,7 @@ namespace torneTec.SupportManager.InformationProvider.InstallationSettings
                         output.Append('\n');
                         foreach (Tuple<string, string, string> licenseServer in licenseServers)
                         {
-                            AppendLicenseServerDisplayRepresentaton(licenseServer, output, 8);
+                            AppendLicenseServerDisplayRepresentation(licenseServer, output, 8);
                         }
                     }
 

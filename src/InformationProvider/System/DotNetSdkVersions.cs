@@ -21,7 +21,7 @@ namespace torneTec.SupportManager.InformationProvider.System
 
         public override string DisplayName
         {
-            get { return Resources.DotNetSkdVersionsCaption; }
+            get { return Resources.DotNetSdkVersionsCaption; }
         }
 
         public override string DisplayRepresentation

@@ -34,16 +34,16 @@ namespace torneTec.SupportManager.InformationProvider.User
             {
                 string result = string.Empty;
 
-                WindowsPrincipal pricipal = new WindowsPrincipal(WindowsIdentity.GetCurrent());
+                WindowsPrincipal principal = new WindowsPrincipal(WindowsIdentity.GetCurrent());
 
                 // Checked from most to least privileged because an administrator is usually also
                 // in Users, and the first match wins. IsInRole checks the current token, so a
                 // non-elevated process may not count as administrator.
-                if (pricipal.IsInRole(WindowsBuiltInRole.Administrator))
+                if (principal.IsInRole(WindowsBuiltInRole.Administrator))
                 { result = Resources.AdministratorRightsOutput; }
-                else if (pricipal.IsInRole(WindowsBuiltInRole.PowerUser))
+                else if (principal.IsInRole(WindowsBuiltInRole.PowerUser))
                 { result = Resources.PowerUserRightsOutput; }
-                else if (pricipal.IsInRole(WindowsBuiltInRole.User))
+                else if (principal.IsInRole(WindowsBuiltInRole.User))
                 { result = Resources.UserRightsOutput; }
                 else
                 { result = Resources.OtherRightsOutput; }
