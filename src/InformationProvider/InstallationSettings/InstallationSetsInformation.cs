@@ -370,7 +370,7 @@ namespace torneTec.SupportManager.InformationProvider.InstallationSettings
             var networkLicenseServerElement = new XElement("NetworkLicenseServer");
             foreach (Tuple<string, string, string> networkLicenseServer in networkLicenseServers)
             {
-                var productElement = new XElement(
+                var serverElement = new XElement(
                      "Server",
                      //
                      // Attributes that are always present.
@@ -379,7 +379,7 @@ namespace torneTec.SupportManager.InformationProvider.InstallationSettings
                      Attribute("HostID", networkLicenseServer.Item2),
                      Attribute("Port", networkLicenseServer.Item3));
 
-                networkLicenseServerElement.Add(productElement);
+                networkLicenseServerElement.Add(serverElement);
             }
 
             return networkLicenseServerElement;
@@ -585,13 +585,13 @@ namespace torneTec.SupportManager.InformationProvider.InstallationSettings
                     var defaultAutomationServers = string.Empty;
                     if (HasElements<string>(installationSet.DefaultAutomationServer))
                     {
-                        StringBuilder licenseBuilder = new StringBuilder();
-                        foreach (var networkLicenseFilePath in installationSet.DefaultAutomationServer)
+                        StringBuilder serverBuilder = new StringBuilder();
+                        foreach (var automationServer in installationSet.DefaultAutomationServer)
                         {
-                            licenseBuilder.AppendFormat("        {0}\n", networkLicenseFilePath);
+                            serverBuilder.AppendFormat("        {0}\n", automationServer);
                         }
 
-                        defaultAutomationServers = licenseBuilder.ToString().TrimEnd('\n');
+                        defaultAutomationServers = serverBuilder.ToString().TrimEnd('\n');
                     }
                     else
                     {

@@ -29,18 +29,18 @@ namespace torneTec.SupportManager.InformationProvider.Python {
     protected override string[] RootFolders {
       get {
         var returnList = new List<String>();
-        var python27Folder = PythonUtils.Python25Root;
-        if (!String.IsNullOrEmpty(python27Folder)) {
-          returnList.Add(python27Folder);
+        var python2Folder = PythonUtils.Python25Root;
+        if (!String.IsNullOrEmpty(python2Folder)) {
+          returnList.Add(python2Folder);
         }
         // The same local variable is reused for the 2.5, 32-bit 2.7 and 64-bit 2.7 roots.
-        python27Folder = PythonUtils.Python27Root;
-        if (!String.IsNullOrEmpty(python27Folder)) {
-          returnList.Add(python27Folder);
+        python2Folder = PythonUtils.Python27Root;
+        if (!String.IsNullOrEmpty(python2Folder)) {
+          returnList.Add(python2Folder);
         }
-        python27Folder = PythonUtils64.Python27Root;
-        if (!String.IsNullOrEmpty(python27Folder)) {
-          returnList.Add(python27Folder);
+        python2Folder = PythonUtils64.Python27Root;
+        if (!String.IsNullOrEmpty(python2Folder)) {
+          returnList.Add(python2Folder);
         }
         var python36Folder = PythonUtils64.Python36Root;
         if (!String.IsNullOrEmpty(python36Folder)) {

@@ -124,9 +124,9 @@ namespace torneTec.SupportManager.InformationProvider.Python {
     private void GetExtensionModuleVersion(String module, ref StringBuilder text) {
       string version = null;
       try {
-        IEnvironmentAccess32 dotnet = new EnvironmentAccess32();
+        IEnvironmentAccess32 environmentAccess = new EnvironmentAccess32();
         string uninstallKey = string.Format(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{0}-py2.7", module);
-        using (var subKey = dotnet.OpenRegistryKey(Microsoft.Win32.RegistryHive.LocalMachine, uninstallKey)) {
+        using (var subKey = environmentAccess.OpenRegistryKey(Microsoft.Win32.RegistryHive.LocalMachine, uninstallKey)) {
           if (subKey != null) {
             string name = subKey.GetValue("DisplayName") as String;
             if (!String.IsNullOrEmpty(name)) {
@@ -159,9 +159,9 @@ namespace torneTec.SupportManager.InformationProvider.Python {
     private void GetWxPythonVersion(ref StringBuilder text) {
       string version = null;
       try {
-        IEnvironmentAccess32 dotnet = new EnvironmentAccess32();
+        IEnvironmentAccess32 environmentAccess = new EnvironmentAccess32();
         string uninstallKey = String.Format(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall");
-        using (var subKey = dotnet.OpenRegistryKey(Microsoft.Win32.RegistryHive.LocalMachine, uninstallKey)) {
+        using (var subKey = environmentAccess.OpenRegistryKey(Microsoft.Win32.RegistryHive.LocalMachine, uninstallKey)) {
           if (subKey != null) {
             foreach (var childKeyName in subKey.GetSubKeyNames()) {
               if (childKeyName.StartsWith("wxPython") && childKeyName.EndsWith("-py27_is1")) {

@@ -61,7 +61,7 @@ namespace torneTec.SupportManager.InformationProvider.System
                     using (ManagementObjectSearcher windowsSystemBiosData = new ManagementObjectSearcher("Select * from Win32_BIOS"))
                     using (ManagementObjectCollection biosObjects = windowsSystemBiosData.Get())
                     {
-                        StringBuilder resultTemplate = new StringBuilder();
+                        StringBuilder result = new StringBuilder();
 
                         // Each returned instance adds its own block of four lines.
                         foreach (ManagementObject biosData in biosObjects)
@@ -73,10 +73,10 @@ namespace torneTec.SupportManager.InformationProvider.System
                                 try
                                 {
                                     // A missing property leaves only the label, e.g. "Version: ".
-                                    resultTemplate.AppendLine("Caption: " + biosData.GetPropertyValue("Caption")?.ToString());
-                                    resultTemplate.AppendLine("Manufacturer: " + biosData.GetPropertyValue("Manufacturer")?.ToString());
-                                    resultTemplate.AppendLine("Serial Number: " + biosData.GetPropertyValue("SerialNumber")?.ToString());
-                                    resultTemplate.AppendLine("Version: " + biosData.GetPropertyValue("Version")?.ToString());
+                                    result.AppendLine("Caption: " + biosData.GetPropertyValue("Caption")?.ToString());
+                                    result.AppendLine("Manufacturer: " + biosData.GetPropertyValue("Manufacturer")?.ToString());
+                                    result.AppendLine("Serial Number: " + biosData.GetPropertyValue("SerialNumber")?.ToString());
+                                    result.AppendLine("Version: " + biosData.GetPropertyValue("Version")?.ToString());
                                 }
                                 catch (Exception ex)
                                 {
@@ -84,7 +84,7 @@ namespace torneTec.SupportManager.InformationProvider.System
                                 }
                             }
                         }
-                        displayRepresentation = resultTemplate.ToString();
+                        displayRepresentation = result.ToString();
                     }
                 }
             }
