@@ -22,7 +22,6 @@ namespace torneTec.SupportManager.Modules
             SessionManagerLogging.WriteInfoLogEntry(GetType(), "Start.", "RegisterTypes");
 
             containerRegistry.RegisterSingleton(typeof(torneTec.SupportManager.SupportManager));
-            containerRegistry.RegisterSingleton(typeof(SupportManager));
 
             SessionManagerLogging.WriteInfoLogEntry(GetType(), "End.", "RegisterTypes");
         }

@@ -18,7 +18,7 @@ namespace torneTec.SupportManager.InformationProvider.Python {
     private static string GetVersionInfo(string version) {
       string result = string.Empty;
       try {
-        string installPath = String.Format(@"SOFTWARE\\Python\\PythonCore\\{0}\\InstallPath", version);
+        string installPath = String.Format(@"SOFTWARE\Python\PythonCore\{0}\InstallPath", version);
         using (var subKey = EnvironmentAccess32.OpenRegistryKey(Microsoft.Win32.RegistryHive.LocalMachine, installPath)) {
           if (subKey != null) {
             StringBuilder builder = new StringBuilder();

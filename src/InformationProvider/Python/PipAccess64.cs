@@ -18,7 +18,6 @@ namespace torneTec.SupportManager.InformationProvider.Python {
     private static String GetVersionInfo(String version) {
       String result = String.Empty;
       try {
-        // Unlike the 32-bit variant this is a verbatim string with single backslashes.
         String installPath = String.Format(@"SOFTWARE\Python\PythonCore\{0}\InstallPath", version);
         using (var subKey = EnvironmentAccess64.OpenRegistryKey(Microsoft.Win32.RegistryHive.LocalMachine, installPath)) {
           if (subKey != null) {

@@ -160,7 +160,7 @@ namespace torneTec.SupportManager.InformationProvider.Python {
       string version = null;
       try {
         IEnvironmentAccess32 environmentAccess = new EnvironmentAccess32();
-        string uninstallKey = String.Format(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall");
+        string uninstallKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
         using (var subKey = environmentAccess.OpenRegistryKey(Microsoft.Win32.RegistryHive.LocalMachine, uninstallKey)) {
           if (subKey != null) {
             foreach (var childKeyName in subKey.GetSubKeyNames()) {

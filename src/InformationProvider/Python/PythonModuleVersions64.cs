@@ -159,7 +159,7 @@ namespace torneTec.SupportManager.InformationProvider.Python {
       string version = null;
       try {
         IEnvironmentAccess64 environmentAccess = new EnvironmentAccess64();
-        string uninstallKey = String.Format(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall");
+        string uninstallKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
         using (var subKey = environmentAccess.OpenRegistryKey(Microsoft.Win32.RegistryHive.LocalMachine, uninstallKey)) {
           if (subKey != null) {
             foreach (var childKeyName in subKey.GetSubKeyNames()) {
