@@ -16,7 +16,7 @@ namespace torneTec.SupportManager.InformationProvider.Python {
     private bool isCollected;
     private string displayRepresentation = string.Empty;
 
-    #region Propertes
+    #region Properties
 
     public override SupportCategory Category {
       get { return SupportCategory.Python; }
@@ -41,7 +41,7 @@ namespace torneTec.SupportManager.InformationProvider.Python {
     }
     #endregion
 
-    #region ICollectSuportInformation
+    #region ICollectSupportInformation
     /// <summary>
     /// Collect the lazy information.
     /// </summary>

@@ -23,11 +23,11 @@ namespace torneTec.SupportManager.InformationProvider.System
             string keyPath = @"SOFTWARE\Microsoft\Internet Explorer";
 
             // If the key or its Version value is absent, the version is an empty string.
-            using (RegistryKey RegKey = Registry.LocalMachine.OpenSubKey(keyPath))
+            using (RegistryKey regKey = Registry.LocalMachine.OpenSubKey(keyPath))
             {
-                if (RegKey != null)
+                if (regKey != null)
                 {
-                    internetExplorerVersion = RegKey.GetValue("Version", string.Empty).ToString();
+                    internetExplorerVersion = regKey.GetValue("Version", string.Empty).ToString();
                 }
             }
         }
